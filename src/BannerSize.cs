@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum BannerSize
+{
+    Banner,
+    IABBanner,
+    Leaderboard,
+    MediumRectangle,
+    SmartBanner
+}
