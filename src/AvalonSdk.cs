@@ -275,11 +275,12 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
         if (adSequences.Length - 1 >= sequenceId)
         {
             AdSequence sequence = adSequences[sequenceId];
-            var currNetwork = sequence.adSequence[sequence.Count];
             if (sequence.skipFirst && sequence.IsFirst)
+            {
+                sequence.IsFirst = false;
                 return;
-            sequence.Count = (sequence.Count + 1) % sequence.adSequence.Length;
-            Debug.Log(sequence.Count);
+            }
+            var currNetwork = sequence.adSequence[sequence.Count];
             Debug.Log(currNetwork);
             var showNetwork = showAdNetwork(currNetwork);
 

@@ -44,6 +44,11 @@ public class ExcavatorControl : MonoBehaviour
         hand.GetComponent<BoxCollider>().enabled = true;
     }
 
+    void Start()
+    {
+        StartCoroutine(EnableCollider());
+    }
+
     void FixedUpdate()
     {
         // The cast truncates the axis, so only full deflection of exactly 1 or -1 moves a part;
@@ -114,6 +119,26 @@ public class ExcavatorControl : MonoBehaviour
                 if (angle > minArm)
                 {
                     arm.localEulerAngles -= value;
+                }
+                break;
+        }
+
+        switch (StateHand)
+        {
+            case 1:
+                angle = hand.transform.localEulerAngles.x;
+                angle = (angle > 180) ? angle - 360 : angle;
+                if (angle < maxHand)
+                {
+                    hand.localEulerAngles += value;
+                }
+                break;
+            case -1:
+                angle = hand.transform.localEulerAngles.x;
+                angle = (angle > 180) ? angle - 360 : angle;
+                if (angle > minHand)
+                {
+                    hand.localEulerAngles -= value;
                 }
                 break;
         }
