@@ -9,7 +9,7 @@ public class DropRoof : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Hand"))
+        if (other.CompareTag("Hand") && roofHand.activeSelf)
         {
             // Hides this drop marker and swaps the carried roof for the placed one.
             gameObject.GetComponent<MeshRenderer>().enabled = false;

@@ -19,7 +19,7 @@ public class DumpSand : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Hand")&& DigArea.hasSand)
+        if (other.CompareTag("Hand")&& DigArea.hasSand && !other.transform.GetChild(1).gameObject.activeSelf)
         {
             sandDustParticles = other.transform.GetChild(1).gameObject;
             sandDustParticles.SetActive(true);
@@ -36,7 +36,6 @@ public class DumpSand : MonoBehaviour
         DigArea.isFilled = false;
         other.transform.GetChild(0).gameObject.SetActive(false);
         DigArea.hasSand = false;
-        count++;
         if (fillImage.fillAmount>0.9f)
         {
             StartCoroutine(delayGameComplete());

@@ -139,12 +139,19 @@ public class LevelTests : Scene
         Assert.Null(pick.GetComponent<bl_MiniMapItem>());
         Assert.True(pick.roofHand.activeSelf && drop.gameObject.activeSelf);
         Assert.False(pick.gameObject.activeSelf);
-        MoveTo(hook, drop.gameObject);
-        Assert.False(drop.GetComponent<MeshRenderer>().enabled || pick.roofHand.activeSelf);
-        Assert.True(drop.dummyRoof.activeSelf);
-        Run(2);
+        string log = Printed(() =>
+        {
+            MoveTo(hook, drop.gameObject);
+            Assert.False(drop.GetComponent<MeshRenderer>().enabled || pick.roofHand.activeSelf);
+            Assert.True(drop.dummyRoof.activeSelf);
+            hook.transform.position = Vector3.zero;
+            Run(0.02f);
+            MoveTo(hook, drop.gameObject);
+            Run(2);
+        });
         Assert.True(levelComplete.activeSelf);
         Assert.Equal(1, fade.alpha);
+        Assert.Equal(2, log.Split("Level complete").Length);
     }
 
     [Fact]

@@ -134,6 +134,9 @@ public class VehicleTests : Scene
             Assert.True(excavator.hand.GetChild(0).gameObject.activeSelf);
             Hold("ExcvatorArm", -1, 0.4f);
             Hold("ExcvatorBody", 1, 1.9f);
+            // The bucket leaves the truck and comes back while it empties.
+            Hold("ExcvatorBody", -1, 0.4f);
+            Hold("ExcvatorBody", 1, 0.4f);
             Run(3.1f);
             Assert.Equal((i + 1) / 3f, truck.fillImage.fillAmount, 3);
             Assert.False(excavator.hand.GetChild(0).gameObject.activeSelf);
