@@ -24,21 +24,17 @@ public class PalletJack : MonoBehaviour
             print("Lifter y: " + lifter.transform.position.y);
             // The buttons use fixed local limits of 2.2 and -0.2, separate from the
             // minHand/maxHand used by the axis.
-            if (lifter.transform.localPosition.y >= 2.2f)
-                return;
-
             // Translate moves in local space at moveSpeed units per second. At 2 with a 0.02 s
             // step, that is 0.04 per tick.
-            lifter.transform.Translate(Vector3.up * Time.deltaTime * moveSpeed);
+            if (lifter.transform.localPosition.y < 2.2f)
+                lifter.transform.Translate(Vector3.up * Time.deltaTime * moveSpeed);
         }
         
         if (moveDown)
         {
             print("Lifter y: " + lifter.transform.position.y);
-            if (lifter.transform.localPosition.y <= -0.2f)
-                return;
-
-            lifter.transform.Translate(Vector3.down * Time.deltaTime * moveSpeed);
+            if (lifter.transform.localPosition.y > -0.2f)
+                lifter.transform.Translate(Vector3.down * Time.deltaTime * moveSpeed);
         }
 
         

@@ -15,6 +15,7 @@ public class PickRods : MonoBehaviour
         }
         if(other.CompareTag("RodsDrop"))
         {
+            other.enabled = false;
             Fader.Instance.FadeIn(1.0f).Pause(1.0f).FadeOut(1.0f);
             StartCoroutine(delayInLevelcomplete(other));
             
