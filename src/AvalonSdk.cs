@@ -202,7 +202,7 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
             applovinSdkKey = gpApplovinSdkKey;
             ironSourceID = gpIronSourceID;
             IronSource.Agent.init(gpIronSourceID, IronSourceAdUnits.REWARDED_VIDEO, IronSourceAdUnits.INTERSTITIAL, IronSourceAdUnits.OFFERWALL, IronSourceAdUnits.BANNER);
-            GameObject go = Instantiate(CrossPromo, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(CrossPromo, Vector3.zero, Quaternion.identity);
             go.transform.SetParent(transform);
       
             crossPromo = go.GetComponentInChildren<CrossPromo>();

@@ -44,10 +44,10 @@ namespace UnityEngine
         }
 
         // Clones a game object with its children and components; references inside it point at the clone.
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var clones = new Dictionary<Object, Object>();
-            GameObject clone = Clone((GameObject)original, null, clones);
+            GameObject clone = Clone((GameObject)(Object)original, null, clones);
             foreach (var pair in clones.Where(p => p.Key is Component && !(p.Key is Transform)))
             {
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
@@ -61,7 +61,7 @@ namespace UnityEngine
             }
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            return clone;
+            return (T)(Object)clone;
         }
 
         private static GameObject Clone(GameObject original, Transform parent, Dictionary<Object, Object> clones)
