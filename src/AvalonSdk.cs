@@ -355,11 +355,9 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
 
     private bool showAvalonInterstitial()
     {
-        bool hasAdShowed = true;
-
         crossPromo.showZalrefenAds();
 
-        return hasAdShowed;
+        return true;
     }
 
     private void initializeAdmobInterstitial()
@@ -390,8 +388,7 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
 
     private bool ShowAdmobInterstitial()
     {
-        bool hasAdShowed = true;
-        hasAdShowed = adMob.ShowInterstitial();
+        bool hasAdShowed = adMob.ShowInterstitial();
         adMob.RequestInterstitial(admobInterstitialID);
 
         return hasAdShowed;
@@ -477,15 +474,13 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
 
     public bool isUnityRewardedAvailable()
     {
-        bool hasAdShowed = true;
-        return hasAdShowed;
+        return true;
     }
 
     public bool ShowUnityRewardedAd()
     {
-        bool hasAdShowed = true;
         Debug.Log("Please use admob mediation");
-        return hasAdShowed;
+        return true;
     }
 
     //Private functions
