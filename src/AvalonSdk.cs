@@ -489,9 +489,9 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
         Debug.Log("Failed: " + current);
         if (current != failOver)
         {
-            var bl = showAdNetwork(failOver);
-            Debug.Log("fail over result " + bl);
-            if (!bl)
+            var hasAdShowed = showAdNetwork(failOver);
+            Debug.Log("fail over result " + hasAdShowed);
+            if (!hasAdShowed)
             {
                 showAdNetwork(failOver);
             }
@@ -574,9 +574,9 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
     {
         Debug.Log("unity-script: I got RewardedVideoAdOpenedEvent");
     }
-    void RewardedVideoAdRewardedEvent(IronSourcePlacement ssp)
+    void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
     {
-        Debug.Log("unity-script: I got RewardedVideoAdRewardedEvent, amount = " + ssp.getRewardAmount() + " name = " + ssp.getRewardName());
+        Debug.Log("unity-script: I got RewardedVideoAdRewardedEvent, amount = " + placement.getRewardAmount() + " name = " + placement.getRewardName());
     }
     void RewardedVideoAdClosedEvent()
     {
@@ -594,9 +594,9 @@ private StartAppWrapper.BannerPosition StartAppBannerPosition;
     {
         Debug.Log("unity-script: I got RewardedVideoAdShowFailedEvent, code :  " + error.getCode() + ", description : " + error.getDescription());
     }
-    void RewardedVideoAdClickedEvent(IronSourcePlacement ssp)
+    void RewardedVideoAdClickedEvent(IronSourcePlacement placement)
     {
-        Debug.Log("unity-script: I got RewardedVideoAdClickedEvent, name = " + ssp.getRewardName());
+        Debug.Log("unity-script: I got RewardedVideoAdClickedEvent, name = " + placement.getRewardName());
     }
 
     private bool ShowIntersitial()

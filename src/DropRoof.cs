@@ -16,11 +16,11 @@ public class DropRoof : MonoBehaviour {
             roofHand.SetActive(false);
             dummyRoof.SetActive(true);
             Fader.Instance.FadeIn(1f).Pause(2).FadeOut(1);
-            StartCoroutine(delayInLevelcompletet());
+            StartCoroutine(delayInLevelComplete());
         }
     }
 
-    IEnumerator delayInLevelcompletet()
+    IEnumerator delayInLevelComplete()
     {
         // Completes the level after the 1-second fade-in, during the 2-second pause.
         yield return new WaitForSeconds(2f);
