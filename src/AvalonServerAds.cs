@@ -106,7 +106,7 @@ public class AvalonServerAds : MonoBehaviour {
             if (pickGame == System.Convert.ToInt16(node.Attributes.GetNamedItem("id").Value))
             {
                 promoText = node.SelectSingleNode("bundleId").InnerText;
-                if (promoText.Contains(Application.identifier.ToString()))
+                if (promoText.Contains(Application.identifier))
                 {
                     Debug.Log("Bundle Identifier matched");
                     adsValue = node.SelectSingleNode("adsEnabled").InnerText;

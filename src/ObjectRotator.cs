@@ -8,6 +8,6 @@ public class ObjectRotator : MonoBehaviour
     void Update()
     {
         // Spin the object around its local Z axis at RotationSpeedY degrees/second.
-        transform.Rotate(new Vector3(0, 0, 1) * Time.deltaTime * RotationSpeedY);
+        transform.Rotate(Vector3.forward * Time.deltaTime * RotationSpeedY);
     }
 }
